@@ -9,6 +9,12 @@ namespace CalveZa
         internal Microsoft.Office.Interop.Outlook.Application Application;
 
         [System.Diagnostics.DebuggerNonUserCode]
+        public ThisAddIn(Microsoft.Office.Tools.Outlook.Factory factory)
+        {
+            Globals.Factory = factory;
+        }
+
+        [System.Diagnostics.DebuggerNonUserCode]
         protected override void Initialize()
         {
             base.Initialize();
@@ -114,5 +120,11 @@ namespace CalveZa
             this.CustomTaskPanes.Dispose();
             base.OnShutdown();
         }
+    }
+
+    internal sealed partial class Globals
+    {
+        internal static ThisAddIn ThisAddIn;
+        internal static Microsoft.Office.Tools.Outlook.Factory Factory;
     }
 }
