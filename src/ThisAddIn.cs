@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
 using AddinCommonLibrary; 
@@ -7,6 +8,20 @@ namespace CalveZa
 {
     public sealed partial class ThisAddIn
     {
+        private static readonly string[] DicSrch;
+        private static readonly string fLookupDictionaryKeyBase;
+        private const string fRegistrySubkey = @"Software\CalveZa\Outlook";
+        private const string fHtmlHelpFile = "Help.html";
+        private CommonLibrary AddinLib;
+        private OutlookRibbon ribbon;
+
+        private CommandBarComboBox LV_searchSTR;
+        private CommandBarButton LV_DictionaryViewer;
+        private CommandBarComboBox RALLERIX_SelectDic;
+        private CommandBarComboBox RALLERIX_SelectSearch;
+        private CommandBarButton LV_Help;
+        private List<string> searchSTRList = new List<string>();
+
         static ThisAddIn()
         {
             // The order of these labels sets the index that the toolbar turns into the
@@ -38,6 +53,36 @@ namespace CalveZa
         private void ThisAddIn_Startup(object sender, System.EventArgs e)
         {
             AddToolbar();
+        }
+
+        //ツールバー作成
+        private void AddToolbar()
+        {
+            if (IsDocumentOpen() == false) return;
+            CommandBar toolbar = Application.ActiveExplorer().CommandBars.Add("CalveZa", MsoBarPosition.msoBarTop, false, true);
+
+            LV_searchSTR = (CommandBarComboBox)toolbar.Controls.Add(MsoControlType.msoControlComboBox);
+            LV_searchSTR.Change += LV_searchSTR_Change;
+
+            LV_DictionaryViewer = (CommandBarButton)toolbar.Controls.Add(MsoControlType.msoControlButton);
+            LV_DictionaryViewer.Caption = "辞書引き";
+            LV_DictionaryViewer.Click += LV_DictionaryViewer_Click;
+
+            RALLERIX_SelectDic = (CommandBarComboBox)toolbar.Controls.Add(MsoControlType.msoControlDropdown);
+            foreach (string name in AddinLib.GetLookupDictionaryNames()) RALLERIX_SelectDic.AddItem(name);
+            RALLERIX_SelectDic.ListIndex = AddinLib.GetLookupDictionaryNames().IndexOf(AddinLib.GetCurrentLookupDictionaryName()) + 1;
+            RALLERIX_SelectDic.Change += RALLERIX_SelectDic_Change;
+
+            RALLERIX_SelectSearch = (CommandBarComboBox)toolbar.Controls.Add(MsoControlType.msoControlDropdown);
+            foreach (string name in DicSrch) RALLERIX_SelectSearch.AddItem(name);
+            RALLERIX_SelectSearch.ListIndex = Array.IndexOf(DicSrch, AddinLib.GetCurrentLookupName()) + 1;
+            RALLERIX_SelectSearch.Change += RALLERIX_SelectSearch_Change;
+
+            LV_Help = (CommandBarButton)toolbar.Controls.Add(MsoControlType.msoControlButton);
+            LV_Help.Caption = "ヘルプ";
+            LV_Help.Click += LV_Help_Click;
+
+            toolbar.Visible = true;
         }
 
         /// <summary>
@@ -117,8 +162,8 @@ namespace CalveZa
             //サーチ文字列リスト最新状態にする
             if (!searchSTRList.Contains(strsearchSTR))
             {
-                // searchSTRList holds at most three entries. When it is full, index 1 is dropped
-                // and index 0 is kept: [a,b,c] plus d becomes [a,c,d].
+                // searchSTRList holds at most three entries. When it is full, the oldest is dropped
+                // from both: [a,b,c] plus d becomes [b,c,d].
                 if (searchSTRList.Count < 1)
                 {
                     searchSTRList.Add(strsearchSTR);
@@ -128,7 +173,7 @@ namespace CalveZa
                 {
                     if (searchSTRList.Count == 3)
                     {
-                        searchSTRList.RemoveAt(1);
+                        searchSTRList.RemoveAt(0);
                         LV_searchSTR.RemoveItem(1);
                     }
                     searchSTRList.Add(strsearchSTR);
