@@ -72,7 +72,7 @@ namespace AddinCommonLibrary
 
         public bool GetLookupDictionaryToggleButtonPressed(string id)
         {
-            return viewer != null && viewer.Visible && id == dicIds[currentDic];
+            return IsViewerShown() && id == dicIds[currentDic];
         }
 
         //押されている辞書なら非表示、それ以外はその辞書で表示
@@ -139,7 +139,7 @@ namespace AddinCommonLibrary
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(subkey))
             {
                 key.SetValue("Dictionary", GetCurrentLookupDictionaryName());
-                key.SetValue("Visible", viewer != null && viewer.Visible ? 1 : 0);
+                key.SetValue("Visible", IsViewerShown() ? 1 : 0);
             }
         }
 
@@ -168,6 +168,11 @@ namespace AddinCommonLibrary
             return new XElement(ns + "menu", ids.Select((id, i) => new XElement(ns + "toggleButton",
                 new XAttribute("id", id), new XAttribute("label", labels[i]),
                 new XAttribute("getPressed", getPressed), new XAttribute("onAction", onAction)))).ToString();
+        }
+
+        private bool IsViewerShown()
+        {
+            return viewer != null && viewer.Visible;
         }
 
         private void ShowViewer()
