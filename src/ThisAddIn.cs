@@ -183,8 +183,10 @@ namespace CalveZa
             else
             {    
                 // A repeated string is moved to the end, which marks it as the most recent entry.
+                LV_searchSTR.RemoveItem(searchSTRList.IndexOf(strsearchSTR) + 1);
                 searchSTRList.Remove(strsearchSTR);
                 searchSTRList.Add(strsearchSTR);
+                LV_searchSTR.AddItem(strsearchSTR);
             }
             LV_searchSTR.ListIndex = 0 ;
         }

@@ -81,8 +81,8 @@ public class AddInTests : IDisposable
     [Fact]
     public void ToolbarSearchBoxKeepsThreeMostRecentWords()
     {
-        string shown = Show("toolbar 1 本", "toolbar 1 見る", "toolbar 1 辞書", "toolbar 1 本棚", "toolbar 1 本");
-        Assert.Contains("toolbar 1: [本] 辞書 本棚 本\n", shown);
+        string shown = Show("toolbar 1 本", "toolbar 1 見る", "toolbar 1 辞書", "toolbar 1 見る", "toolbar 1 本棚", "toolbar 1 本");
+        Assert.Contains("toolbar 1: [本] 見る 本棚 本\n", shown);
         Assert.Contains(":\n本\tbook\r\n本棚\tbookcase\n", shown);
     }
 
