@@ -109,8 +109,7 @@ namespace CalveZa
             // ListIndex on a CommandBarComboBox is 1-based, so the first mode gives
             // "LVDicSrch_00". With nothing selected it is 0, and "d2" then formats -1 as "-01".
             int iIndex = RALLERIX_SelectSearch.ListIndex-1;
-            String DecisonID = "LVDicSrch_"+iIndex.ToString("d2");
-            AddinLib.SetCurrentDicSrch_TooBar(DecisonID);
+            AddinLib.SetCurrentDicSrch_TooBar("LVDicSrch_"+iIndex.ToString("d2"));
         }
 
        void RALLERIX_SelectDic_Change(Microsoft.Office.Core.CommandBarComboBox Ctrl)
@@ -118,8 +117,7 @@ namespace CalveZa
              // The third dictionary has ListIndex 3, which gives "LVDictionary_02". The padding is
              // two digits, so index 10 gives "LVDictionary_10".
              int iIndex = RALLERIX_SelectDic.ListIndex-1;
-            String DecisonID = fLookupDictionaryKeyBase + iIndex.ToString("d2");
-            AddinLib.SetCurrentDicName_ToolBar(DecisonID);
+            AddinLib.SetCurrentDicName_ToolBar(fLookupDictionaryKeyBase + iIndex.ToString("d2"));
        }
 
         void LV_Help_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
