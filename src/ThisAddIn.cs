@@ -205,8 +205,6 @@ namespace CalveZa
 
        private String GetSelectedText()
        {
-            String str = "";
-
             if (IsDocumentOpen() == false)
             {
                return "";
@@ -218,13 +216,13 @@ namespace CalveZa
             // sel[1] is that item.
             if ((sel.Count > 1) || (sel.Count == 0))
             {
-                return str;
+                return "";
             }
 
             //選択したアイテムがメール文書かをチェック
             if (IsTranslateItem((Microsoft.Office.Interop.Outlook.OlObjectClass)sel[1].Class) == false)
             {
-                return str;
+                return "";
             }
 
             Microsoft.Office.Interop.Outlook.MailItem mailItem = (Microsoft.Office.Interop.Outlook.MailItem)sel[1];
@@ -233,11 +231,9 @@ namespace CalveZa
             Microsoft.Office.Interop.Word.Application app = ((Microsoft.Office.Interop.Word.Document)insp.WordEditor).Application;
             if (app.Selection.Text == null)
             {
-                return str;
+                return "";
             }
-            str =  app.Selection.Text;
-
-            return str;
+            return app.Selection.Text;
         }
 
        //辞書のローディング（辞書表示/非表示、辞書名）
