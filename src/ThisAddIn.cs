@@ -324,8 +324,7 @@ namespace CalveZa
 
         public void OnDictionaryLookup()
         {
-            String strsearchSTR;
-            strsearchSTR = GetSelectedText();  //選択文字列を取得する;
+            String strsearchSTR = GetSelectedText();  //選択文字列を取得する;
 
             // This applies the same paragraph-mark-only rule as the toolbar button.
             if (strsearchSTR == "\r") strsearchSTR = ""; //改行コードのみの場合は空欄と判定する     
